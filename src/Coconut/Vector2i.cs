@@ -1,0 +1,17 @@
+namespace Coconut
+{
+    /// <summary>
+    /// Two ints, a position or a size in pixels.
+    /// </summary>
+    public struct Vector2i
+    {
+        public int x;
+        public int y;
+
+        public Vector2i( int _x, int _y )
+        {
+            x = _x;
+            y = _y;
+        }
+    }
+}
