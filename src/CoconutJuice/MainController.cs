@@ -86,8 +86,7 @@ namespace CoconutJuice
             if( !Directory.Exists( target_win_info_dirpath_ ) ) { return 1; }
 
             DirectoryInfo di = new DirectoryInfo( target_win_info_dirpath_ );
-            var finfo_enum = di.EnumerateFiles();
-            foreach( FileInfo finfo in finfo_enum )
+            foreach( FileInfo finfo in di.EnumerateFiles() )
             {
                 // Each record is handled on its own, so a bad or unreadable file is skipped and
                 // left in place while the rest continue.
